@@ -4,6 +4,10 @@ using UnityEngine;
 [global::System.Serializable]
 public partial class SkidMarks : global::UnityEngine.MonoBehaviour
 {
+    public global::UnityEngine.WheelCollider CorrespondingCollider;
+
+    public global::UnityEngine.GameObject skidMarkPrefab;
+
     public SkidMarks ()
     {
     }
