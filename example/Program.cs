@@ -56,7 +56,8 @@ public static class Host
 			return () => Swipe(way);
 		if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds))
 			return () => Frames(seconds);
-		if (words.Length == 3 && words[0] == "pref" && int.TryParse(words[2], out var value))
+		// Removing the ads is a purchase, which no saved value stands in for here.
+		if (words.Length == 3 && words[0] == "pref" && words[1] != "removeads" && int.TryParse(words[2], out var value))
 			return () => PlayerPrefs.SetInt(words[1], value);
 		var parts = words.Length == 1 ? words[0].Split('.') : new string[0];
 		if (parts.Length != 2)
