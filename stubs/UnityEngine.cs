@@ -150,18 +150,18 @@ namespace UnityEngine
 				if (Runs(b)) Send(b, "LateUpdate");
 		}
 
-		// Finds the message on the class or a base class, private ones included.
+		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
+
+		// Finds the message on the class or a base class, private ones included, once per class.
 		static void Send(MonoBehaviour b, string message)
 		{
-			for (var t = b.GetType(); t != null; t = t.BaseType)
+			if (!messages.TryGetValue((b.GetType(), message), out var m))
 			{
-				var m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-				if (m != null)
-				{
-					m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, null, null);
-					return;
-				}
+				for (var t = b.GetType(); t != null && m == null; t = t.BaseType)
+					m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				messages[(b.GetType(), message)] = m;
 			}
+			m?.Invoke(b, BindingFlags.DoNotWrapExceptions, null, null, null);
 		}
 	}
 
@@ -422,9 +422,10 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit();
 			var d = direction / direction.magnitude;
-			if (d.y >= 0f || origin.y < 0f || origin.y / -d.y > maxDistance)
+			float distance = origin.y / -d.y;
+			if (d.y >= 0f || origin.y < 0f || distance > maxDistance)
 				return false;
-			hitInfo.point = origin + d * (origin.y / -d.y);
+			hitInfo.point = origin + d * distance;
 			return true;
 		}
 	}
