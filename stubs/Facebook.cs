@@ -1,5 +1,6 @@
-// Stand-in for the Facebook SDK and its example menu: no network is reached; it answers as a user
-// who approves every request.
+// Stand-in for the Facebook SDK and its example menu: no network is reached; it answers a frame
+// later, as a user who approves every request, and refuses what comes before Init or login has
+// answered.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -36,14 +37,39 @@ namespace Facebook.Unity
 
 	public static class FB
 	{
+		// The SDK's object in the scene: it keeps whether Init has answered and gives the answers.
+		class Answers : MonoBehaviour
+		{
+			internal bool initialized;
+			internal readonly List<Action> pending = new List<Action>();
+
+			void Update()
+			{
+				var due = pending.ToArray();
+				pending.Clear();
+				foreach (var answer in due)
+					answer();
+			}
+		}
+
+		static Answers answers;
+
+		static Answers Sdk => answers != null && Engine.objects.Contains(answers.gameObject) ? answers
+			: answers = new GameObject("Facebook").AddComponent<Answers>();
+
+		static void Later(Action answer) => Sdk.pending.Add(answer);
+
 		public static string AppId => "stand-in";
-		public static bool IsInitialized { get; private set; }
+		public static bool IsInitialized => Sdk.initialized;
 		public static bool IsLoggedIn => AccessToken.CurrentAccessToken != null;
 
 		public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null)
 		{
-			IsInitialized = true;
-			onInitComplete?.Invoke();
+			Later(() =>
+			{
+				Sdk.initialized = true;
+				onInitComplete?.Invoke();
+			});
 		}
 
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback) => LogIn(permissions, callback);
@@ -51,8 +77,13 @@ namespace Facebook.Unity
 
 		static void LogIn(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
 		{
-			AccessToken.CurrentAccessToken = new AccessToken { Permissions = permissions };
-			callback?.Invoke(new Result { RawResult = "login granted: " + string.Join(", ", permissions) });
+			bool ready = IsInitialized;
+			Later(() =>
+			{
+				if (ready)
+					AccessToken.CurrentAccessToken = new AccessToken { Permissions = permissions };
+				callback?.Invoke(new Result { RawResult = ready ? "login granted: " + string.Join(", ", permissions) : "login refused: Init has not answered" });
+			});
 		}
 
 		public static void LogOut()
@@ -62,7 +93,8 @@ namespace Facebook.Unity
 
 		public static void ShareLink(Uri contentURL, string contentTitle, string contentDescription, Uri photoURL, FacebookDelegate<IShareResult> callback)
 		{
-			callback?.Invoke(new Result { RawResult = "shared " + contentURL + " as \"" + contentTitle + "\"" });
+			bool ready = IsLoggedIn;
+			Later(() => callback?.Invoke(new Result { RawResult = ready ? "shared " + contentURL + " as \"" + contentTitle + "\"" : "share refused: not logged in" }));
 		}
 	}
 }

@@ -335,7 +335,7 @@ namespace UnityEngine
 	{
 		static readonly SortedDictionary<string, int> values = new SortedDictionary<string, int>();
 
-		public static int GetInt(string key) => values.TryGetValue(key, out var v) ? v : 0;
+		public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) ? v : defaultValue;
 		public static void SetInt(string key, int value) => values[key] = value;
 		public static void DeleteAll() => values.Clear();
 		public static IReadOnlyDictionary<string, int> All => values;

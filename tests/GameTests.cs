@@ -129,7 +129,10 @@ public class GameTests
 		Assert.True(On($"Enemycampaignwrestlers[{enemy}]") && On($"EnemycampaignwrestlersBoards[{enemy}]"));
 		Assert.True(On("Playercampaignwrestlers[11]") && On("PlayercampaignwrestlersBoards[11]"));
 
+		manager.Cameraposition.rotation = Quaternion.Euler(10, 90, 0);
 		Play("MatchManagerScript.Fight");
+		var facing = manager.Cameraposition.rotation * Vector3.forward - manager.EntranceCamera.transform.rotation * Vector3.forward;
+		Assert.True(facing.magnitude < 0.05f);
 		Assert.Equal(enemy, PlayerPrefs.GetInt("EnemySelected"));
 		Assert.True(On($"Enemygameplay[{enemy}]") && On($"Enemygameplaybelt[{enemy}]"));
 		Assert.True(On("playergameplay[11]") && On("playergameplaybelt[11]"));
@@ -179,7 +182,13 @@ public class GameTests
 		Assert.True(On("round2"));
 		Assert.Equal(0, Swipes.CurrentState);
 
-		LoseRound();
+		// A swipe after the countdown has lost the round does not play it on.
+		Charge();
+		TimeOut();
+		Play("swipe up");
+		Assert.Equal(0, Swipes.CurrentState);
+		Assert.True(Swipes.GameFinish);
+		Play("wait 5.1");
 		Assert.Equal(1, Swipes.enemywon);
 		Assert.True(On("round3"));
 
@@ -247,7 +256,11 @@ public class GameTests
 	[Fact]
 	public void SettingsSwitchSoundAndPauseOnlyInAMatchMode()
 	{
-		Play("wait 0.1", "SoundSystem.MusicOff", "SoundSystem.SoundOff");
+		// Music saved off by an earlier game stays off.
+		Play("pref Music 0", "wait 0.1");
+		Assert.False(On("BGM"));
+		Assert.True(On("MusicOnslider") && On("AllSounds"));
+		Play("SoundSystem.MusicOff", "SoundSystem.SoundOff");
 		Assert.False(On("BGM") || On("AllSounds"));
 		Assert.True(On("MusicOnslider") && On("SoundOnSlider"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Music") + PlayerPrefs.GetInt("Sound"));
@@ -307,8 +320,10 @@ public class GameTests
 	[Fact]
 	public void FacebookLoginAsksForProfileEmailAndFriends()
 	{
+		FB.LogOut();
+		// Start's Init has not answered yet.
 		Engine.Step(Host.Frame);
-		Play("FBExample.facebookloginExample");
+		Play("FBExample.facebookloginExample", "wait 0.1");
 		var fb = Scene.Find("FBExample").GetComponent<FBExample>();
 		Assert.Contains("public_profile, email, user_friends", fb.LastResponse);
 		Assert.True(FB.IsLoggedIn);
@@ -317,10 +332,18 @@ public class GameTests
 	[Fact]
 	public void FacebookShareLogsInFirstAndSharesTheStoreLink()
 	{
+		const string link = "https://play.google.com/store/apps/details?id=com.example.sumowrestling.champions";
+		var fb = Scene.Find("FBExample").GetComponent<FBExample>();
 		FB.LogOut();
 		Engine.Step(Host.Frame);
-		Play("FBExample.facebookshareExample");
+		Play("FBExample.facebookshareExample", "wait 0.1");
 		Assert.True(FB.IsLoggedIn);
-		Assert.Contains("https://play.google.com/store/apps/details?id=com.example.sumowrestling.champions", Scene.Find("FBExample").GetComponent<FBExample>().LastResponse);
+		Assert.Contains(link, fb.LastResponse);
+
+		// Initialized, logged out: the share waits for the login's answer.
+		FB.LogOut();
+		Play("FBExample.facebookshareExample", "wait 0.1");
+		Assert.True(FB.IsLoggedIn);
+		Assert.Contains(link, fb.LastResponse);
 	}
 }

@@ -104,6 +104,9 @@ public class ScriptTests
 		Near(new Vector3(0, 3, 0), camera.transform.position);
 		var look = follow.target.position - camera.transform.position;
 		Near(look / look.magnitude, camera.transform.rotation * Vector3.forward);
+		follow.target.position = new Vector3(20, 10, 10);
+		Engine.Step(0.1f);
+		Near(new Vector3(20, 5.4f, 0), camera.transform.position);
 	}
 
 	class CountingRig : Pivot

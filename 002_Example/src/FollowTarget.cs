@@ -48,9 +48,8 @@ public abstract class FollowTarget : MonoBehaviour
     /// </summary>
     public void FindTargetPlayer()
     {
-        // Searches only when target is null. A deactivated target that still exists stays
-        // assigned.
-        if (target == null)
+        // Searches when there is no target or it has been deactivated.
+        if (target == null || !target.gameObject.activeSelf)
         {
             GameObject targetObj = GameObject.FindGameObjectWithTag("Player");
             if (targetObj)

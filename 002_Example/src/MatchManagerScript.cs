@@ -512,7 +512,7 @@ public class MatchManagerScript : MonoBehaviour
     {
     EntranceCamera.GetComponent<Animator>().enabled = false;
     EntranceCamera.transform.position=Cameraposition.position;
-    EntranceCamera.transform.rotation=Quaternion.Euler(Cameraposition.rotation.x,Cameraposition.rotation.y,Cameraposition.rotation.z);
+    EntranceCamera.transform.rotation=Quaternion.Euler(Cameraposition.eulerAngles.x,Cameraposition.eulerAngles.y,Cameraposition.eulerAngles.z);
 
     EntranceCamera.GetComponent<rotatearound>().enabled = true;
     }

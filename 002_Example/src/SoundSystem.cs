@@ -19,8 +19,8 @@ public class SoundSystem : MonoBehaviour {
 
 	void Awake()
 	{
-		PlayerPrefs.SetInt("Music" , 1);
-		PlayerPrefs.SetInt ("Sound" ,1);
+		PlayerPrefs.SetInt("Music" , PlayerPrefs.GetInt("Music", 1));
+		PlayerPrefs.SetInt ("Sound" ,PlayerPrefs.GetInt("Sound", 1));
 	}
 	/// <summary>
 	/// Rebuilds both toggles from the stored values. Any value other than 1 counts as off.

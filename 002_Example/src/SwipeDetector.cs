@@ -289,6 +289,7 @@ public class SwipeDetector : MonoBehaviour {
 	public void Gameover()
 	{
 		GameFinish = true;
+		Swipeenabled = false;
 		tapbuttonUI.SetActive (false);
 		Invoke ("kotime", 3f);
 		finalclap.loop = false;

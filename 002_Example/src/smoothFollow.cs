@@ -40,7 +40,8 @@ public class smoothFollow : MonoBehaviour
 		// Convert the angle into a rotation
 		var currentRotation = Quaternion.Euler (0, currentRotationAngle, 0);	
 
-		// Only height is applied; x and z keep their values and LookAt sets orientation.
+		// Set the position distance meters behind the target, at the damped height.
+		transform.position = target.position - currentRotation * Vector3.forward * distance;
 		transform.position = new Vector3(transform.position.x , currentHeight, transform.position.z);
 
 

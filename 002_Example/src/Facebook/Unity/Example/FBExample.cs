@@ -52,14 +52,14 @@ namespace Facebook.Unity.Example
 
         #region Login/out
 
-        private void CallFBLogin()
+        private void CallFBLogin(FacebookDelegate<ILoginResult> onLogin = null)
         {
 			List<string> PermissionsRequired = new List<string>();
 			PermissionsRequired.Add("public_profile");
 			PermissionsRequired.Add("email");
 			PermissionsRequired.Add("user_friends");						
-			// HandleResult receives the login outcome later, not on return.
-			FB.LogInWithReadPermissions(PermissionsRequired, this.HandleResult);
+			// The callback (HandleResult unless given) receives the login outcome later, not on return.
+			FB.LogInWithReadPermissions(PermissionsRequired, onLogin ?? this.HandleResult);
 			
         }
 
@@ -122,9 +122,8 @@ namespace Facebook.Unity.Example
 				this.Status = "Login called";
 			}
 			else{
-				FB.Init(this.OnInitComplete, this.OnHideUnity);			            
+				FB.Init(delegate { this.OnInitComplete(); CallFBLogin(); }, this.OnHideUnity);			            
 				this.Status = "FB.Init() called with " + FB.AppId;		
-				CallFBLogin();
 				this.Status = "Login called";
 			}	
 		}
@@ -142,15 +141,21 @@ namespace Facebook.Unity.Example
 				FB.ShareLink(new Uri(shareLink),shareTitle, shareDescription,new Uri(shareImage), this.HandleResult );
 				}else
 				{
-					CallFBLogin();
-					FB.ShareLink(new Uri(shareLink),shareTitle, shareDescription,new Uri(shareImage), this.HandleResult );
+					CallFBLogin(this.ShareAfterLogin);
 				}
 			}
 			else{
-				FB.Init(this.OnInitComplete, this.OnHideUnity);   
-				CallFBLogin();
-				FB.ShareLink(new Uri(shareLink),shareTitle, shareDescription,new Uri(shareImage), this.HandleResult );
+				FB.Init(delegate { this.OnInitComplete(); CallFBLogin(this.ShareAfterLogin); }, this.OnHideUnity);   
 			}
+		}
+
+		/// <summary>
+		/// Shares once the login that facebookshareExample asked for has answered.
+		/// </summary>
+		private void ShareAfterLogin(ILoginResult result)
+		{
+			this.HandleResult(result);
+			FB.ShareLink(new Uri(shareLink),shareTitle, shareDescription,new Uri(shareImage), this.HandleResult );
 		}
         #endregion
     }
