@@ -62,7 +62,7 @@ public class SwipeDetector : MonoBehaviour {
 	{
 		if(!GameFinish)
 		{
-			timeLeft = (timeLeft -Time.deltaTime);
+			timeLeft = timeLeft -Time.deltaTime;
 			TimeLeft.text = "" + Mathf.Round(timeLeft);
 			// Uses whole seconds over 10, e.g. 7.4 s left gives 7/10 = 0.7.
 			enemystrength.fillAmount = Mathf.Round(timeLeft)/10f;
@@ -78,8 +78,7 @@ public class SwipeDetector : MonoBehaviour {
 
 				
 		// e.g. 7 taps gives 0.7.
-		float playerstrenthfill =  tapcount/10f ;
-		playerstrength.fillAmount = playerstrenthfill;
+		playerstrength.fillAmount = tapcount/10f;
 		// Setting tapcount to 11 makes this block run once per charge.
 		if(tapcount == 10)
 		{
@@ -223,7 +222,7 @@ public class SwipeDetector : MonoBehaviour {
 
 	public void tapbutton()
 	{
-		tapcount = (tapcount +1); 
+		tapcount = tapcount +1;
 	}
 
 	public void Enemyturn()
@@ -243,7 +242,7 @@ public class SwipeDetector : MonoBehaviour {
 			}else if(CurrentState == 1)
 			{
 				Fighting.GetComponent <Animator>().SetBool("rightturn",true);
-				gameplay.loop = true;;
+				gameplay.loop = true;
 				gameplay.clip = turnloop;
 				gameplay.Play ();
 				// Recovering after a timeout, the player plays on with a fresh timer.
@@ -252,7 +251,7 @@ public class SwipeDetector : MonoBehaviour {
 			}else if(CurrentState == 2)
 			{
 				Fighting.GetComponent <Animator>().SetBool("leftturnside",true);
-				gameplay.loop = true;;
+				gameplay.loop = true;
 				gameplay.clip = turnloop;
 				gameplay.Play ();
 				CurrentState = 3 ;
@@ -364,7 +363,7 @@ public class SwipeDetector : MonoBehaviour {
 			{
 				Fighting.GetComponent<Animator>().SetBool ("idlefight" , true);
 				smoke1.Play ();
-				gameplay.loop = true;;
+				gameplay.loop = true;
 				gameplay.clip = pushingloop;
 				gameplay.Play ();
 				CurrentState = 1;
@@ -372,7 +371,7 @@ public class SwipeDetector : MonoBehaviour {
 			{
 				Fighting.GetComponent <Animator>().SetBool("leftturn",true);
 				smoke1.Play ();
-				gameplay.loop = true;;
+				gameplay.loop = true;
 				gameplay.clip = turnloop;
 				gameplay.Play ();
 				CurrentState = 2;
@@ -395,7 +394,7 @@ public class SwipeDetector : MonoBehaviour {
 				Fighting.GetComponent <Animator>().SetBool("rightturnside",true);
 				CurrentState = 5;
 				smoke1.Play ();
-				gameplay.loop = true;;
+				gameplay.loop = true;
 				gameplay.clip = turnloop;
 				gameplay.Play ();
 			}
@@ -437,11 +436,11 @@ public class SwipeDetector : MonoBehaviour {
 	{
 		if(MatchManagerScript.levelresult == 1)
 		{
-			playerwon = (playerwon+1);
+			playerwon = playerwon+1;
 			Debug.Log("playerwon"+ playerwon);
 		}else if(MatchManagerScript.levelresult == 0)
 		{
-			enemywon = (enemywon+1);
+			enemywon = enemywon+1;
 			Debug.Log ("enemywon" + enemywon);
 		}
 
