@@ -538,34 +538,34 @@ public class MatchManagerScript : MonoBehaviour
 
     public void playerfordance(int selectedplayer)
     {
-        foreach(GameObject glevel in playerdance)
+        foreach(GameObject wrestler in playerdance)
         {
-            glevel.SetActive(false);
+            wrestler.SetActive(false);
         }
         playerdance[selectedplayer].SetActive(true);
     }
     public void playerforwalk(int selectedplayer)
     {
-        foreach(GameObject glevel in playerwalkers)
+        foreach(GameObject wrestler in playerwalkers)
         {
-            glevel.SetActive(false);
+            wrestler.SetActive(false);
         }
         playerwalkers[selectedplayer].SetActive(true);
         playerwalkers[selectedplayer].GetComponent<movementscript>().restart();
     }
     public void playerwalkreset()
     {
-        foreach(GameObject glevel in playerwalkers)
+        foreach(GameObject wrestler in playerwalkers)
         {
-            glevel.SetActive(false);
+            wrestler.SetActive(false);
         }
         playerwalkers[PlayerPrefs.GetInt("selectedplayer")].GetComponent<movementscript>().restart();
     }
     public void PlayerCampaigns()
     {
-        foreach(GameObject glevel in Playercampaignwrestlers)
+        foreach(GameObject wrestler in Playercampaignwrestlers)
         {
-            glevel.SetActive(false);
+            wrestler.SetActive(false);
         }
          foreach (GameObject g in PlayercampaignwrestlersBoards)
         {
@@ -576,9 +576,9 @@ public class MatchManagerScript : MonoBehaviour
     }
     public void enemycampaign()
     {
-        foreach(GameObject glevel in Enemycampaignwrestlers)
+        foreach(GameObject wrestler in Enemycampaignwrestlers)
         {
-            glevel.SetActive(false);
+            wrestler.SetActive(false);
         }
          foreach (GameObject g in EnemycampaignwrestlersBoards)
         {
@@ -649,9 +649,9 @@ public class MatchManagerScript : MonoBehaviour
         playerforwalk(PlayerPrefs.GetInt("selectedplayer"));
         playerfordance(PlayerPrefs.GetInt("EnemySelected"));
         playerforwalk(PlayerPrefs.GetInt("EnemySelected"));
-        foreach(GameObject glevel in Enemygameplay)
+        foreach(GameObject wrestler in Enemygameplay)
         {
-            glevel.SetActive(false);
+            wrestler.SetActive(false);
         }
         foreach (GameObject g in Enemygameplaybelt)
         {
@@ -661,9 +661,9 @@ public class MatchManagerScript : MonoBehaviour
          Enemygameplaybelt[PlayerPrefs.GetInt("EnemySelected")].SetActive(true);
 
          Debug.Log("Enemygameplay"+PlayerPrefs.GetInt("EnemySelected"));
-         foreach(GameObject glevel in playergameplay)
+         foreach(GameObject wrestler in playergameplay)
         {
-            glevel.SetActive(false);
+            wrestler.SetActive(false);
         }
          foreach (GameObject g in playergameplaybelt)
         {
