@@ -6,7 +6,7 @@ using Facebook.Unity.Example;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The game's jobs, played through the example's scene and input lines.</summary>
+/// <summary>The game, played through the example's scene and input lines.</summary>
 public class GameTests
 {
 	readonly MatchManagerScript manager;
